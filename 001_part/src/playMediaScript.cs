@@ -1,0 +1,25 @@
+using UnityEngine;
+
+[System.Serializable]
+public class playMediaScript : MonoBehaviour
+{
+    public virtual void OnMouseEnter()
+    {
+        // material gives this object its own copy, so other objects keep their colour.
+        renderer.material.color = Color.green;
+    }
+
+    public virtual void OnMouseExit()
+    {
+        renderer.material.color = Color.white;
+    }
+
+    public virtual void OnMouseUp()
+    {
+        // Build index 1 is the second scene in the build settings.
+        Application.LoadLevel(1);
+    }
+
+    public virtual void Main() {}
+
+}
