@@ -3,10 +3,16 @@ using UnityEngine;
 [System.Serializable]
 public class playMediaScript : MonoBehaviour
 {
+    //Raised when the item is highlighted
+    public event System.Action<playMediaScript> m_onSelected;
+
     public virtual void OnMouseEnter()
     {
         // material gives this object its own copy, so other objects keep their colour.
         renderer.material.color = Color.green;
+
+        if (m_onSelected != null)
+            m_onSelected(this);
     }
 
     public virtual void OnMouseExit()

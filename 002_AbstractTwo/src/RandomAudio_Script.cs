@@ -17,7 +17,7 @@ public class RandomAudio_Script : MonoBehaviour {
     public AudioSource         m_audioSource;
     public List<AudioClip>     m_audioClips = new List<AudioClip>();
     private int                m_index;
-    private Main_Menu_Script   m_menuScript;
+    private playMediaScript    m_menuScript;
     
 	/// <summary>
 	/// Subscribes once and never unsubscribes, so the handler lives as long as the menu script
@@ -27,7 +27,7 @@ public class RandomAudio_Script : MonoBehaviour {
         //Add function to to attached script event list
         if(m_menuItem != null)
         {
-            m_menuScript = m_menuItem.GetComponent<Main_Menu_Script>();
+            m_menuScript = m_menuItem.GetComponent<playMediaScript>();
             if(m_menuScript != null)
             {
                 m_menuScript.m_onSelected += PlayNextSound;
@@ -38,7 +38,7 @@ public class RandomAudio_Script : MonoBehaviour {
     /// <summary>
     /// Despite the class comment, clips play in list order and wrap, not at random.
     /// </summary>
-    private void PlayNextSound(Main_Menu_Script selectedItem)
+    private void PlayNextSound(playMediaScript selectedItem)
     {
         if (m_audioClips.Count == 0 || m_audioSource == null)
             return;
