@@ -113,7 +113,10 @@ public static class Program
                 case "":
                     break;
                 case "load":
-                    Application.LoadLevel(int.Parse(argument));
+                    int scene = int.Parse(argument);
+                    if (scene < 0 || scene > 5)
+                        throw new ArgumentException("no build scene " + scene);
+                    Application.LoadLevel(scene);
                     break;
                 case "run":
                     for (int frame = (int)Math.Round(float.Parse(argument) / 0.02f); frame > 0; frame--)
