@@ -163,6 +163,10 @@ public class GameTests
         AssertShipAt(-14.0f, -29.0f);
         Assert.True(GameObject.Find("RespawnAudio").audio.isPlaying);
         Assert.Equal(1, Ship.GetCurrentLevelVariations());
+
+        //Level14 starts between Level13 and Level15
+        Run("hit Finish13", "hit Wall14");
+        AssertShipAt(17.3f, -28.9f);
     } //CrashSendsTheShipToTheLevelStartAndCountsAnAttempt
 
     [Fact]

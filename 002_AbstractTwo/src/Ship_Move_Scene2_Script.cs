@@ -8,12 +8,11 @@ public class Ship_Move_Scene2_Script : Ship_Base_Script{
     override public void Start()
     {
 
-        // Colour components here are above 1, which Unity colours normally hold in the 0 to 1
-        // range.
+        // Colour components are given out of 255 and scaled to the 0 to 1 range.
         m_levelDataMap["Level7"] = new LevelData(2.0f, "Seventh Camera", "white",
             new Vector3(-9.0f, -14.0f, -1.0f),
-            new Color(191.0f, 87.0f, 1.0f),
-            new Color(191.0f, 87.0f, 1.0f));
+            new Color(191.0f / 255.0f, 87.0f / 255.0f, 1.0f / 255.0f),
+            new Color(191.0f / 255.0f, 87.0f / 255.0f, 1.0f / 255.0f));
 
         m_levelDataMap["Level8"] = new LevelData(0.0f, "Eighth Camera", "red",
             new Vector3(16.5f, -17.5f, -1.0f),

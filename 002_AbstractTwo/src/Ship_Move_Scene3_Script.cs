@@ -93,7 +93,7 @@ public sealed class Ship_Move_Scene3_Script : Ship_Base_Script
             Color.black);
 
         m_levelDataMap["Level16"] = new LevelData(0.0f, "Sixteenth Camera", "blue_Light_lvl10",  //"blue_Light_lvl10" is the name of the vfx particle
-            new Vector3(17.30f, -28.9f, -1.0f),
+            new Vector3(68.20f, -31.5f, -1.0f),
             new Color(0.09f, 0.13f, 0.13f),
             Color.blue);
 
@@ -103,7 +103,7 @@ public sealed class Ship_Move_Scene3_Script : Ship_Base_Script
              Color.yellow);
 
         m_levelDataMap["Level14"] = new LevelData(0.0f, "Fourteenth Camera", "red",
-            new Vector3(68.20f, -31.5f, -1.0f),
+            new Vector3(17.30f, -28.9f, -1.0f),
             Color.red,
             Color.red);
 
