@@ -22,7 +22,7 @@ public class Ship_Move_Scene2_Script : Ship_Base_Script{
         m_levelDataMap["Level9"] = new LevelData(0.0f, "Ninth Camera", "red",
             new Vector3(37.65f, -13.9f, -1.0f),
             new Color(0.65f, 0.1f, 0.1f),
-            Color.blue); ;
+            Color.blue);
 
         m_levelDataMap["Level10"] = new LevelData(3.0f, "Tenth Camera", "red",
             new Vector3(58.75f, -12.2f, -1.0f),
