@@ -26,6 +26,4 @@ public class playMediaScript : MonoBehaviour
         Application.LoadLevel(1);
     }
 
-    public virtual void Main() {}
-
 }
